@@ -1,0 +1,8 @@
+namespace CybeLio.Platform.Crypt
+{
+    public interface IEncryptor
+    {
+        string Encrypt(string val);
+        string Decrypt(string val);
+    }
+}

@@ -1,0 +1,8 @@
+namespace CybeLio.Platform.Crypt
+{
+    public enum PgpOperation
+    {
+        Encrypt = 0,
+        Decrypt = 1
+    }
+}

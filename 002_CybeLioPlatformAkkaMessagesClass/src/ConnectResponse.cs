@@ -1,0 +1,6 @@
+namespace CybeLio.Platform.AkkaMessages.Classes
+{
+    public class ConnectResponse
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CybeLio.Platform.AkkaMessages.Classes.Printer
+{
+    public class GetPrintersRequest
+    {
+    }
+}

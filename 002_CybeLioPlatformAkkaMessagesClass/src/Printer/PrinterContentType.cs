@@ -1,0 +1,8 @@
+namespace CybeLio.Platform.AkkaMessages.Classes.Printer
+{
+    public enum PrinterContentType
+    {
+        Txt,
+        Pdf
+    }
+}
