@@ -1,4 +1,4 @@
-using CybeLio.Platform.IniFile;
+using IniParser;
 using CybeLio.Platform.SysInfo.Helpers;
 using System;
 using System.Diagnostics;

@@ -28,7 +28,7 @@ namespace CybeLio.Desktop.Akka.Actors
                     case PrinterContentType.Pdf:
                         PrinterHelper.PrintPdf(request.PrinterName, request.Filename);
                         break;
-                    case PrinterContentType.Text:
+                    case PrinterContentType.Txt:
                         PrinterHelper.PrintTxt(request.PrinterName, request.Filename);
                         break;
                 }

@@ -1,4 +1,5 @@
-using CybeLio.Platform.IniFile.Model.Configuration;
+using IniParser.Model;
+using IniParser.Model.Configuration;
 
 namespace CybeLio.Platform.IniFile.Model.Formatting
 {
