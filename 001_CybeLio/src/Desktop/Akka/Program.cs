@@ -16,8 +16,8 @@ namespace CybeLio.Desktop.Akka
 
         private static string GetHlNumber()
         {
-            var actualAssemblyPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
-            var descripFilePath = Path.Combine(actualAssemblyPath, $"..\\{DescripIniFileName}");
+            var actualAssemblyPath = AppDomain.CurrentDomain.BaseDirectory;
+            var descripFilePath = Path.Combine(actualAssemblyPath, "..", DescripIniFileName);
 
             var iniParser = new FileIniDataParser();
             iniParser.Parser.Configuration.CommentString = "#";
