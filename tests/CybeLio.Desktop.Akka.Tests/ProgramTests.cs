@@ -9,7 +9,7 @@ namespace CybeLio.Desktop.Akka.Tests
     public class ProgramTests
     {
         [Fact]
-        public void Exe_BesideDescripIni_PrintsItsServiceName()
+        public async Task Exe_BesideDescripIni_PrintsItsServiceName()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             File.WriteAllText(Path.Combine(folder, "..", "DESCRIP.INI"), "# Tango\n[LICENCIA]\nNUMEROLLAVE=TEST/2\n");
@@ -22,9 +22,9 @@ namespace CybeLio.Desktop.Akka.Tests
             });
             try
             {
-                var firstLine = Task.Run(() => process.StandardOutput.ReadLine());
-                Assert.True(firstLine.Wait(TimeSpan.FromSeconds(30)));
-                Assert.Equal("PrineRa_TEST-2 started; Ctrl+C stops it.", firstLine.Result);
+                var firstLine = process.StandardOutput.ReadLineAsync();
+                Assert.Same(firstLine, await Task.WhenAny(firstLine, Task.Delay(TimeSpan.FromSeconds(30))));
+                Assert.Equal("PrineRa_TEST-2 started; Ctrl+C stops it.", await firstLine);
             }
             finally
             {
