@@ -28,6 +28,7 @@ namespace CybeLio.Desktop.Akka.Tests
 
             Assert.Matches("^[0-9A-F]+$", encrypted);
             Assert.Equal(text, pgp.Decrypt(encrypted));
+            Assert.NotEqual(encrypted, pgp.Encrypt(text));
         }
     }
 }

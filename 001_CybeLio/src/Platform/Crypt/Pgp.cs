@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Numerics;
+using System.Security.Cryptography;
 using System.Text;
 
 namespace CybeLio.Platform.Crypt
@@ -21,10 +22,18 @@ namespace CybeLio.Platform.Crypt
             var modulus = BigInteger.Parse(GetPublicKey(PgpOperation.Encrypt));
             var bytes = Encoding.UTF8.GetBytes(val);
 
-            // Each block is read little-endian with a last byte 1, so that it stays below the modulus and keeps its zero bytes
-            int blockSize = modulus.ToByteArray().Length - 2;
+            // Each block is read little-endian as the text, a zero byte, at least 8 random nonzero bytes and a last byte 1,
+            // so that it stays below the modulus, keeps its zero bytes and never encrypts the same way twice
+            int blockSize = modulus.ToByteArray().Length - 11;
+            var random = RandomNumberGenerator.Create();
             var blocks = Enumerable.Range(0, (bytes.Length + blockSize - 1) / blockSize)
-                .Select(i => bytes.Skip(i * blockSize).Take(blockSize).Concat(new byte[] { 1 }).ToArray())
+                .Select(i => bytes.Skip(i * blockSize).Take(blockSize).ToArray())
+                .Select(text =>
+                {
+                    var padding = new byte[blockSize + 8 - text.Length];
+                    random.GetNonZeroBytes(padding);
+                    return text.Concat(new byte[] { 0 }).Concat(padding).Concat(new byte[] { 1 }).ToArray();
+                })
                 .Select(block => BigInteger.ModPow(new BigInteger(block), PublicExponent, modulus).ToString());
 
             return string.Join(" ", blocks);
@@ -37,7 +46,7 @@ namespace CybeLio.Platform.Crypt
 
             var bytes = val.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(block => BigInteger.ModPow(BigInteger.Parse(block), privateExponent, modulus).ToByteArray())
-                .SelectMany(block => block.Take(block.Length - 1))
+                .SelectMany(block => block.Take(Array.LastIndexOf(block, (byte)0)))
                 .ToArray();
 
             return Encoding.UTF8.GetString(bytes);
