@@ -8,7 +8,7 @@ lpstat -r | grep -q 'is running' || cupsd
 for printer in Office Warehouse; do
     lpadmin -p $printer -E -v file:///dev/null
 done
-output="$(dirname "$0")/../001_CybeLio/bin/Debug"
+output="$(dirname "$0")/../CybeLio/bin/Debug"
 mkdir -p "$output"
 printf '[LICENCIA]\nNUMEROLLAVE=%s\n' $HL > "$output/DESCRIP.INI"
 key="HKEY_LOCAL_MACHINE\\\\SOFTWARE\\\\Quaberio\\\\$HL"
