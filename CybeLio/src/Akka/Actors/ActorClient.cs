@@ -54,7 +54,7 @@ namespace CybeLio.Akka.Actors
 
                     try
                     {
-                        var identity = server.ResolveOne((TimeSpan.FromSeconds(5))).Result;
+                        server.ResolveOne(TimeSpan.FromSeconds(5)).Wait();
 
                         server.Tell(new ConnectRequest { MachineName = System.Environment.MachineName });
                         RefreshServerInChildrenActors();
@@ -75,10 +75,10 @@ namespace CybeLio.Akka.Actors
 
         private void RefreshServerInChildrenActors()
         {
-            var childrens = Context.GetChildren();
-            foreach (var children in childrens)
+            var children = Context.GetChildren();
+            foreach (var child in children)
             {
-                children.Tell(new RefreshServerRequest { Server = server });
+                child.Tell(new RefreshServerRequest { Server = server });
             }
         }
     }

@@ -13,7 +13,7 @@ namespace CybeLio.Desktop.Akka
 {
     public class ActorSystemClient
     {
-        private ActorSystem actorClient;
+        private ActorSystem actorSystem;
 
         private string GetServerActorPath(string hlMachine, int port)
         {
@@ -50,15 +50,15 @@ namespace CybeLio.Desktop.Akka
                     }
                 }");
 
-            actorClient = ActorSystem.Create("CloudClient", config);
+            actorSystem = ActorSystem.Create("CloudClient", config);
 
-            actorClient.ActorOf(Props.Create(() =>
+            actorSystem.ActorOf(Props.Create(() =>
                 new ActorClient(() => GetServerActorPath(hlMachine, port))), "Client");
         }
 
         public async void Terminate()
         {
-            await actorClient.Terminate();
+            await actorSystem.Terminate();
         }
     }
 }
